@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using QMS.Models;
+
+namespace QMS.Controllers
+{
+    public class AdminController : Controller
+    {
+        Database1Entities db = new Database1Entities();
+        // GET: Admin
+        public ActionResult TchrTotchr()
+        {
+            var list = db.TchrByTchrEvaluations.ToList();
+            ViewBag.list = list;
+            return View();
+        }
+        public ActionResult StDToTchr()
+        {
+            var tlist = db.TchrEvalByStds.ToList();
+            ViewBag.tlist = tlist;
+            return View();
+        }
+        public ActionResult Index()
+        {
+            var list = db.NewsAlerts.ToList();
+
+
+            return View(list);
+        }
+
+        public ActionResult Newsalert()
+        {
+            var list = db.NewsAlerts.ToList();
+
+
+            return View(list);
+        }
+
+        public ActionResult NewsAdd(NewsAlert sn)
+        {
+            string n = Request["t1"];
+            string l = Request["t2"];
+            string s = Request["t3"];
+            string d = Request["t4"];
+            sn.News = n;
+            sn.Link = l;
+            sn.Status = s;
+            sn.detail = d;
+            db.NewsAlerts.Add(sn);
+            db.SaveChanges();
+            return RedirectToAction("Newsalert");
+        }
+        public ActionResult NewsDelete(int id)
+        {
+            var s = db.NewsAlerts.Where(x => x.Id == id).First();
+            db.NewsAlerts.Remove(s);
+            db.SaveChanges();
+            return RedirectToAction("Newsalert");
+        }
+        public ActionResult NewsUpdate(int id)
+        {
+            var s = db.NewsAlerts.Where(x => x.Id == id).First();
+
+            return View(s);
+        }
+
+        public ActionResult NNewsUpdate(NewsAlert ss)
+        {
+            var s = db.NewsAlerts.Where(x => x.Id ==ss.Id).First();
+            s.News = ss.News;
+            s.Link = ss.Link;
+            s.Status = ss.Status;
+            s.detail = ss.detail;
+            db.SaveChanges();
+            return RedirectToAction("Newsalert");
+        }
+
+        public ActionResult User()
+        {
+            var s = db.Users.ToList();
+            return View(s);
+        }
+        public ActionResult AddUser( User sn)
+        {
+            
+            db.Users.Add(sn);
+            db.SaveChanges();
+            return RedirectToAction("User");
+        }
+        public ActionResult DeleteUser(int id)
+        {
+            var s = db.Users.Where(x => x.Id == id).First();
+            db.Users.Remove(s);
+            db.SaveChanges();
+            return RedirectToAction("User");
+        }
+        public ActionResult UpdateUser(int id)
+        {
+            var s = db.Users.Where(x => x.Id == id).First();
+            return View(s);
+        }
+
+        public ActionResult UpdateUUser(User ss)
+        {
+            var s = db.Users.Where(x => x.Id == ss.Id).First();
+            s.Name = ss.Name;
+            s.UserName = ss.UserName;
+            s.Pin = ss.Pin;
+            s.Email = ss.Email;
+            s.Phone = ss.Phone;
+            s.Address = ss.Address;
+            s.Status = ss.Status;
+            s.Role = ss.Role;
+            s.gender = ss.gender;
+            db.SaveChanges();
+            return RedirectToAction("User");
+        }
+        public ActionResult QfStudent()
+        {
+            var s = db.QFStudents.ToList();
+            return View(s);
+            
+        }
+        public ActionResult AddQfStudent(QFStudent sn)
+        {
+            string q1 = Request["t1"];
+            string a1 = Request["t2"];
+            string s1 = Request["t3"];
+            sn.Question = q1;
+            sn.Ans = a1;
+            sn.status = s1;
+            
+            db.QFStudents.Add(sn);
+                db.SaveChanges();
+            return RedirectToAction("QfStudent");
+
+        }
+
+        public ActionResult DeleteQFStudent(int id)
+            {
+            var s = db.QFStudents.Where(x => x.Id == id).First();
+            db.QFStudents.Remove(s);
+            db.SaveChanges();
+            return RedirectToAction("QfStudent");
+        }
+        public ActionResult UpdateQFStudent(int id)
+        {
+            var s = db.QFStudents.Where(x => x.Id == id).First();
+            return View(s);
+        }
+
+        public ActionResult UpdateQQFStudent(QFStudent ss)
+        {
+            var s = db.QFStudents.Where(x => x.Id == ss.Id).First();
+            s.Question = ss.Question;
+            s.Ans = ss.Ans;
+            s.status = ss.status;
+            db.SaveChanges();
+            return RedirectToAction("QfStudent");
+        }
+
+        public ActionResult QFTeacher()
+        {
+            var s = db.QFTeachers.ToList();
+            return View(s);
+
+        }
+        public ActionResult AddQFTeacher(QFTeacher sn)
+        {
+            string q1 = Request["t1"];
+            string a1 = Request["t2"];
+            string s1 = Request["t3"];
+            sn.Question = q1;
+            sn.Ans = a1;
+            sn.status = s1;
+
+            db.QFTeachers.Add(sn);
+            db.SaveChanges();
+            return RedirectToAction("QFTeacher");
+
+        }
+
+        public ActionResult DeleteQFTeacher(int id)
+        {
+            var s = db.QFTeachers.Where(x => x.Id == id).First();
+            db.QFTeachers.Remove(s);
+            db.SaveChanges();
+            return RedirectToAction("QFTeacher");
+        }
+        public ActionResult UpdateQFTeacher(int id)
+        {
+            var s = db.QFTeachers.Where(x => x.Id == id).First();
+            return View(s);
+        }
+
+        public ActionResult UpdateQQFTeacher(QFTeacher ss)
+        {
+            var s = db.QFTeachers.Where(x => x.Id == ss.Id).First();
+            s.Question = ss.Question;
+            s.Ans = ss.Ans;
+            s.status = ss.status;
+            db.SaveChanges();
+            return RedirectToAction("QFTeacher");
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using QMS.Models;
+
+namespace QMS.Controllers
+{
+    public class HomeController : Controller
+    {
+        Database1Entities db = new Database1Entities();
+        public ActionResult Index()
+        {
+            var list = db.NewsAlerts.ToList();
+            return View(list);
+        }
+        public ActionResult Login(User usr)
+        {
+           
+
+            var user = db.Users.Where(x => x.UserName.Equals(usr.UserName) && x.Pin.Equals(usr.Pin)).FirstOrDefault();
+            if (user != null)
+            {
+                if (user.Role.Equals("admin"))
+                {
+                    Session["username"] = usr.UserName;
+                    Session["span"] = "";
+                    return RedirectToAction("Index", "Admin");
+                }
+                else if (user.Role.Equals("teacher"))
+                {
+                    Session["TchrId"] = user.Id;
+                    Session["username"] = usr.UserName;
+                    Session["span"] = "";
+                    return RedirectToAction("Index", "Teacher");
+                }
+                else if (user.Role.Equals("student"))
+                {
+                    Session["stdId"] = user.Id;
+                    Session["username"] = usr.UserName;
+                    Session["span"] = "";
+                    return RedirectToAction("Index", "Student");
+                }
+                else if (user.Role.Equals("head"))
+                {
+                    Session["stdId"] = user.Id;
+                    Session["username"] = usr.UserName;
+                    Session["span"] = "";
+                    return RedirectToAction("Index", "Khead");
+                }
+            }
+
+            return RedirectToAction("Index", "Home");
+        }
+
+      
+    }
+}

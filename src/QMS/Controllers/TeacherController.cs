@@ -1,0 +1,123 @@
+using QMS.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace QMS.Controllers
+{
+    public class TeacherController : Controller
+    {
+        Database1Entities db = new Database1Entities();
+
+
+        // GET: Teacher
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        public ActionResult EvaluateTeacher()
+        {
+           
+            int id = Convert.ToInt32(Session["TchrId"]);
+            var a = db.Users.Where(x => x.Role.Equals("teacher")).ToList();
+            var b = a.Find(x => x.Id.Equals(id));
+            a.Remove(b);
+
+            ViewBag.tchrz = a;
+
+            return View(db.QFTeachers.ToList());
+        }
+
+        public ActionResult EvalutateTeacher(TchrByTchrEvaluation tstd)
+        {
+
+            var list = Request["tchrList"];
+            string[] words = list.Split(',');
+            tstd.TchrId_Evaluted = Convert.ToInt32(words[0]);
+            tstd.TchrName_Evaluated = Convert.ToString(words[1]);
+
+            tstd.TchrId_EvaluatedBy = Convert.ToInt32(Session["TchrId"]);
+            tstd.TchrName_EvaluatedBy = Convert.ToString(Session["username"]);
+
+            db.TchrByTchrEvaluations.Add(tstd);
+            db.SaveChanges();
+            int id = tstd.Id;
+
+            UpdateEvaluation(id);
+
+            return RedirectToAction("Index", "Teacher");
+        }
+
+
+
+        public void UpdateEvaluation(int id)
+        {
+            double denominator = 1000;
+            int convertTo = 100;
+            var cec = db.TchrByTchrEvaluations.Where(x => x.Id.Equals(id)).ToList();
+            var pp = cec.Find(x => x.Id.Equals(id));
+
+            // GETING VALUES
+            int result = Convert.ToInt32(pp.ans1) + Convert.ToInt32(pp.ans2) + Convert.ToInt32(pp.ans3) + Convert.ToInt32(pp.ans4) + Convert.ToInt32(pp.ans5);
+            double percent = result / denominator;
+            percent = percent * convertTo;
+
+            pp.results = Convert.ToInt32(percent);
+            db.SaveChanges();
+        }
+
+
+
+
+        public ActionResult QUIZFS()
+        {
+            return View(db.QUIZFS.ToList());
+        }
+
+        // ADD NEW QUIZF
+        public ActionResult AddQUIZFS(QUIZF sn)
+        {
+            var q = Request["t1"];
+            var ans = Request["t2"];
+            var status = Request["t3"];
+
+            sn.Question = q;
+            sn.Ans = ans;
+            sn.status = status;
+
+            db.QUIZFS.Add(sn);
+            db.SaveChanges();
+
+            return RedirectToAction("QUIZFS");
+        }
+
+        public ActionResult DeleteQUIZFS(int id)
+        {
+            var s = db.QUIZFS.First(x => x.Id == id);
+            db.QUIZFS.Remove(s);
+            db.SaveChanges();
+
+            return RedirectToAction("QUIZFS");
+        }
+
+        public ActionResult UpdateQUIZFS(int id)
+        {
+            var s = db.QUIZFS.First(x => x.Id == id);
+            return View(s);
+        }
+
+        public ActionResult UpdateQQUIZFS(QUIZF ss)
+        {
+            var s = db.QUIZFS.First(x => x.Id == ss.Id);
+            s.Question = ss.Question;
+            s.Ans = ss.Ans;
+            s.status = ss.status;
+
+            db.SaveChanges();
+            return RedirectToAction("QUIZFS");
+        }
+    }
+}
