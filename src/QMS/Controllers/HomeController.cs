@@ -43,7 +43,7 @@ namespace QMS.Controllers
                 }
                 else if (user.Role.Equals("head"))
                 {
-                    Session["stdId"] = user.Id;
+                    Session["TchrId"] = user.Id;
                     Session["username"] = usr.UserName;
                     Session["span"] = "";
                     return RedirectToAction("Index", "Khead");

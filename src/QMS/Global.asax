@@ -1,0 +1,1 @@
+<%@ Application Inherits="QMS.MvcApplication" Language="C#" %>
