@@ -13,17 +13,26 @@ namespace QMS.Tests
         static readonly Uri Site = new Uri("http://localhost:8080/");
         readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = Site };
         readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly string token;
+
+        // Logs in as the admin that schema.sql adds, and keeps the anti-forgery token of the site's forms.
+        public SiteTests()
+        {
+            LogIn("admin");
+            token = Regex.Match(Get("Admin/Newsalert"), "__RequestVerificationToken\" type=\"hidden\" value=\"(.*?)\"").Groups[1].Value;
+        }
 
         string Get(string path)
         {
             return client.GetStringAsync(path).Result;
         }
 
-        // Follows a link, or posts a form of name, value pairs, and returns where it redirects.
+        // Posts a form of name, value pairs, and returns where it redirects.
         string Go(string path, params string[] fields)
         {
             var form = Enumerable.Range(0, fields.Length / 2).ToDictionary(i => fields[2 * i], i => fields[2 * i + 1]);
-            var response = fields.Length == 0 ? client.GetAsync(path).Result : client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+            form["__RequestVerificationToken"] = token;
+            var response = client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             return new Uri(Site, response.Headers.Location).AbsolutePath;
         }
@@ -80,10 +89,18 @@ namespace QMS.Tests
         public void UserIsAddedEditedAndDeleted()
         {
             var id = AddUser("ann", "student");
-            Assert.Contains("value=\"ann" + tag + "\"", Get("Admin/UpdateUser/" + id));
-            Assert.Equal("/Admin/User", Go("Admin/UpdateUUser", "Id", id, "Name", "Ann", "UserName", "bob" + tag, "Pin", "99", "Email", "b@school",
+            var form = Get("Admin/UpdateUser/" + id);
+            Assert.Contains("value=\"ann" + tag + "\"", form);
+            var pin = Regex.Match(form, "name=\"Pin\" type=\"text\" value=\"(.*?)\"").Groups[1].Value;
+            Assert.NotEqual("1234", pin);
+            Assert.Equal("/Admin/User", Go("Admin/UpdateUUser", "Id", id, "Name", "Ann", "UserName", "bob" + tag, "Pin", pin, "Email", "b@school",
                 "Phone", "555", "Address", "Hill", "Status", "on", "Role", "teacher", "gender", "m"));
-            Assert.Contains("Ann | bob" + tag + " | 99 | b@school | 555 | Hill | on | teacher | m", Get("Admin/User"));
+            Assert.Contains("Ann | bob" + tag + " | " + pin + " | b@school | 555 | Hill | on | teacher | m", Get("Admin/User"));
+            Assert.Equal("/Teacher", LogIn("bob" + tag));
+            LogIn("admin");
+            client.GetAsync("Admin/DeleteUser/" + id).Wait();
+            client.PostAsync("Admin/DeleteUser/" + id, null).Wait();
+            Assert.Contains("bob" + tag, Get("Admin/User"));
             Go("Admin/DeleteUser/" + id);
             Assert.DoesNotContain("bob" + tag, Get("Admin/User"));
         }
@@ -95,6 +112,11 @@ namespace QMS.Tests
         public void QuestionIsAddedEditedAndDeleted(string controller, string list, string item)
         {
             var page = controller + "/" + list;
+            if (controller == "Teacher")
+            {
+                AddUser("quiz", "teacher");
+                LogIn("quiz" + tag);
+            }
             Assert.Equal("/" + page, Go(controller + "/Add" + item, "t1", "Why" + tag, "t2", "1-100", "t3", "on"));
             var id = IdOf(page, "Why" + tag + " | 1-100 | on", "Update" + item);
             Assert.Contains("value=\"Why" + tag + "\"", Get(controller + "/Update" + item + "/" + id));
@@ -107,7 +129,11 @@ namespace QMS.Tests
         [Fact]
         public void StudentReadsTheTeachersQuiz()
         {
+            AddUser("teacher", "teacher");
+            AddUser("student", "student");
+            LogIn("teacher" + tag);
             Go("Teacher/AddQUIZFS", "t1", "Quiz" + tag, "t2", "42", "t3", "on");
+            LogIn("student" + tag);
             Assert.Contains("Quiz" + tag + " | 42 | on", Get("Student/Quiz"));
         }
 
@@ -126,11 +152,13 @@ namespace QMS.Tests
         }
 
         [Theory]
-        [InlineData("Student", "EvaluateTeacher", "Quiz")]
-        [InlineData("Teacher", "EvaluateTeacher", "QUIZFS")]
-        [InlineData("Khead", "EvaluateTeacher")]
-        public void RolePageLinksToItsJobs(string controller, params string[] jobs)
+        [InlineData("Student", "student", "EvaluateTeacher", "Quiz")]
+        [InlineData("Teacher", "teacher", "EvaluateTeacher", "QUIZFS")]
+        [InlineData("Khead", "head", "EvaluateTeacher")]
+        public void RolePageLinksToItsJobs(string controller, string role, params string[] jobs)
         {
+            AddUser(role, role);
+            LogIn(role + tag);
             var page = Get(controller + "/Index");
             foreach (var job in jobs)
                 Assert.Contains("href=\"/" + controller + "/" + job + "\"", page);
@@ -149,6 +177,7 @@ namespace QMS.Tests
             Assert.Contains("value=\"" + choice + "\"", page);
             var answers = Enumerable.Range(1, 10).SelectMany(i => new[] { "ans" + i, (i * 10).ToString() });
             Assert.Equal("/Student", Go("Student/EvaluationResult", new[] { "tchrList", choice }.Concat(answers).ToArray()));
+            LogIn("admin");
             Assert.Contains("Drteacher" + tag + " | " + student + " | 10 | 20 | 30 | 40 | 50 | 60 | 70 | 80 | 90 | 100 | 55", Get("Admin/StDToTchr"));
         }
 
@@ -166,7 +195,21 @@ namespace QMS.Tests
             Assert.Contains("value=\"" + peer + "\"", page);
             Assert.DoesNotContain("Drme" + tag, page);
             Assert.Equal("/Teacher", Go(controller + "/EvalutateTeacher", "tchrList", peer, "ans1", "10", "ans2", "20", "ans3", "30", "ans4", "40", "ans5", "50"));
+            LogIn("admin");
             Assert.Contains("Drpeer" + tag + " | me" + tag + " | 10 | 20 | 30 | 40 | 50 | 15", Get("Admin/TchrTotchr"));
+        }
+
+        [Fact]
+        public void JobsTurnAwayAnyoneWithoutTheirRole()
+        {
+            var visitor = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = Site };
+            foreach (var page in new[] { "Admin/User", "Teacher/QUIZFS", "Khead/EvaluateTeacher", "Student/Quiz" })
+                Assert.Equal(HttpStatusCode.Found, visitor.GetAsync(page).Result.StatusCode);
+            AddUser("student", "student");
+            LogIn("student" + tag);
+            Assert.Equal("/", Go("Admin/AddUser", "Name", "Eve" + tag, "UserName", "eve" + tag, "Role", "admin"));
+            Assert.Equal("/", Go("Teacher/AddQUIZFS", "t1", "Eve" + tag));
+            Assert.Equal("/", LogIn("eve" + tag, ""));
         }
     }
 }

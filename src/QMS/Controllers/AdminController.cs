@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Helpers;
 using QMS.Models;
 
 namespace QMS.Controllers
 {
+    [Role(Roles = "admin")]
     public class AdminController : Controller
     {
         Database1Entities db = new Database1Entities();
@@ -39,6 +41,7 @@ namespace QMS.Controllers
             return View(list);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult NewsAdd(NewsAlert sn)
         {
             string n = Request["t1"];
@@ -53,6 +56,7 @@ namespace QMS.Controllers
             db.SaveChanges();
             return RedirectToAction("Newsalert");
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult NewsDelete(int id)
         {
             var s = db.NewsAlerts.Where(x => x.Id == id).First();
@@ -67,6 +71,7 @@ namespace QMS.Controllers
             return View(s);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult NNewsUpdate(NewsAlert ss)
         {
             var s = db.NewsAlerts.Where(x => x.Id ==ss.Id).First();
@@ -83,13 +88,15 @@ namespace QMS.Controllers
             var s = db.Users.ToList();
             return View(s);
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddUser( User sn)
         {
-            
+            sn.Pin = Crypto.HashPassword(sn.Pin ?? "");
             db.Users.Add(sn);
             db.SaveChanges();
             return RedirectToAction("User");
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteUser(int id)
         {
             var s = db.Users.Where(x => x.Id == id).First();
@@ -103,12 +110,13 @@ namespace QMS.Controllers
             return View(s);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateUUser(User ss)
         {
             var s = db.Users.Where(x => x.Id == ss.Id).First();
             s.Name = ss.Name;
             s.UserName = ss.UserName;
-            s.Pin = ss.Pin;
+            s.Pin = ss.Pin == s.Pin ? s.Pin : Crypto.HashPassword(ss.Pin ?? "");
             s.Email = ss.Email;
             s.Phone = ss.Phone;
             s.Address = ss.Address;
@@ -124,6 +132,7 @@ namespace QMS.Controllers
             return View(s);
             
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQfStudent(QFStudent sn)
         {
             string q1 = Request["t1"];
@@ -139,6 +148,7 @@ namespace QMS.Controllers
 
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteQFStudent(int id)
             {
             var s = db.QFStudents.Where(x => x.Id == id).First();
@@ -152,6 +162,7 @@ namespace QMS.Controllers
             return View(s);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateQQFStudent(QFStudent ss)
         {
             var s = db.QFStudents.Where(x => x.Id == ss.Id).First();
@@ -168,6 +179,7 @@ namespace QMS.Controllers
             return View(s);
 
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQFTeacher(QFTeacher sn)
         {
             string q1 = Request["t1"];
@@ -183,6 +195,7 @@ namespace QMS.Controllers
 
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteQFTeacher(int id)
         {
             var s = db.QFTeachers.Where(x => x.Id == id).First();
@@ -196,6 +209,7 @@ namespace QMS.Controllers
             return View(s);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateQQFTeacher(QFTeacher ss)
         {
             var s = db.QFTeachers.Where(x => x.Id == ss.Id).First();

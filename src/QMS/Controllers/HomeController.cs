@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Helpers;
 using QMS.Models;
 
 namespace QMS.Controllers
@@ -18,9 +19,10 @@ namespace QMS.Controllers
         {
            
 
-            var user = db.Users.Where(x => x.UserName.Equals(usr.UserName) && x.Pin.Equals(usr.Pin)).FirstOrDefault();
+            var user = db.Users.Where(x => x.UserName.Equals(usr.UserName)).ToList().Find(x => Crypto.VerifyHashedPassword(x.Pin, usr.Pin ?? ""));
             if (user != null)
             {
+                Session["role"] = user.Role;
                 if (user.Role.Equals("admin"))
                 {
                     Session["username"] = usr.UserName;

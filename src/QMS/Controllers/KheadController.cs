@@ -7,6 +7,7 @@ using QMS.Models;
 
 namespace QMS.Controllers
 {
+    [Role(Roles = "head")]
     public class KheadController : Controller
     {
         Database1Entities db = new Database1Entities();
@@ -27,6 +28,7 @@ namespace QMS.Controllers
             ViewBag.tchrz = tchrs;
             return View (db.QFTeachers.ToList());
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult EvalutateTeacher(TchrByTchrEvaluation tstd)
         {
             string ct =Request["tchrList"];

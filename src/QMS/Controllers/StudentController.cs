@@ -7,6 +7,7 @@ using QMS.Models;
 
 namespace QMS.Controllers
 {
+    [Role(Roles = "student")]
     public class StudentController : Controller
     {
         // GET: Student
@@ -29,6 +30,7 @@ namespace QMS.Controllers
 
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult EvaluationResult(TchrEvalByStd tstd)
         {
             string x =Request["tchrList"];

@@ -7,6 +7,7 @@ using System.Web.Mvc;
 
 namespace QMS.Controllers
 {
+    [Role(Roles = "teacher,head")]
     public class TeacherController : Controller
     {
         Database1Entities db = new Database1Entities();
@@ -31,6 +32,7 @@ namespace QMS.Controllers
             return View(db.QFTeachers.ToList());
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult EvalutateTeacher(TchrByTchrEvaluation tstd)
         {
 
@@ -78,6 +80,7 @@ namespace QMS.Controllers
         }
 
         // ADD NEW QUIZF
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQUIZFS(QUIZF sn)
         {
             var q = Request["t1"];
@@ -94,6 +97,7 @@ namespace QMS.Controllers
             return RedirectToAction("QUIZFS");
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult DeleteQUIZFS(int id)
         {
             var s = db.QUIZFS.First(x => x.Id == id);
@@ -109,6 +113,7 @@ namespace QMS.Controllers
             return View(s);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateQQUIZFS(QUIZF ss)
         {
             var s = db.QUIZFS.First(x => x.Id == ss.Id);
