@@ -44,14 +44,10 @@ namespace QMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult NewsAdd(NewsAlert sn)
         {
-            string n = Request["t1"];
-            string l = Request["t2"];
-            string s = Request["t3"];
-            string d = Request["t4"];
-            sn.News = n;
-            sn.Link = l;
-            sn.Status = s;
-            sn.detail = d;
+            sn.News = Request["t1"];
+            sn.Link = Request["t2"];
+            sn.Status = Request["t3"];
+            sn.detail = Request["t4"];
             db.NewsAlerts.Add(sn);
             db.SaveChanges();
             return RedirectToAction("Newsalert");
@@ -135,12 +131,9 @@ namespace QMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQfStudent(QFStudent sn)
         {
-            string q1 = Request["t1"];
-            string a1 = Request["t2"];
-            string s1 = Request["t3"];
-            sn.Question = q1;
-            sn.Ans = a1;
-            sn.status = s1;
+            sn.Question = Request["t1"];
+            sn.Ans = Request["t2"];
+            sn.status = Request["t3"];
             
             db.QFStudents.Add(sn);
                 db.SaveChanges();
@@ -182,12 +175,9 @@ namespace QMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQFTeacher(QFTeacher sn)
         {
-            string q1 = Request["t1"];
-            string a1 = Request["t2"];
-            string s1 = Request["t3"];
-            sn.Question = q1;
-            sn.Ans = a1;
-            sn.status = s1;
+            sn.Question = Request["t1"];
+            sn.Ans = Request["t2"];
+            sn.status = Request["t3"];
 
             db.QFTeachers.Add(sn);
             db.SaveChanges();

@@ -79,17 +79,12 @@ namespace QMS.Controllers
             return View(db.QUIZFS.ToList());
         }
 
-        // ADD NEW QUIZF
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AddQUIZFS(QUIZF sn)
         {
-            var q = Request["t1"];
-            var ans = Request["t2"];
-            var status = Request["t3"];
-
-            sn.Question = q;
-            sn.Ans = ans;
-            sn.status = status;
+            sn.Question = Request["t1"];
+            sn.Ans = Request["t2"];
+            sn.status = Request["t3"];
 
             db.QUIZFS.Add(sn);
             db.SaveChanges();
