@@ -29,18 +29,16 @@ namespace QMS.Controllers
             return View (db.QFTeachers.ToList());
         }
         [HttpPost, ValidateAntiForgeryToken]
-        public ActionResult EvalutateTeacher(TchrByTchrEvaluation tstd)
+        public ActionResult EvalutateTeacher(TchrByTchrEvaluation evaluation)
         {
-            string ct =Request["tchrList"];
-            string[] split_tct = ct.Split(',');
-            tstd.TchrId_Evaluted =Convert.ToInt32(split_tct[0]);
-            tstd.TchrName_Evaluated = Convert.ToString(split_tct[1]);
-            tstd.TchrId_EvaluatedBy = Convert.ToInt32(Session["TchrId"]);
-            tstd.TchrName_EvaluatedBy = Convert.ToString(Session["username"]);
-            db.TchrByTchrEvaluations.Add(tstd);
+            string[] tchr = Request["tchrList"].Split(',');
+            evaluation.TchrId_Evaluted = Convert.ToInt32(tchr[0]);
+            evaluation.TchrName_Evaluated = tchr[1];
+            evaluation.TchrId_EvaluatedBy = Convert.ToInt32(Session["TchrId"]);
+            evaluation.TchrName_EvaluatedBy = Convert.ToString(Session["username"]);
+            db.TchrByTchrEvaluations.Add(evaluation);
             db.SaveChanges();
-            int value = tstd.Id;
-            UpdateEvaluation(value);
+            UpdateEvaluation(evaluation.Id);
             return  RedirectToAction("Index", "Teacher");
         }
         public void UpdateEvaluation(int id)
@@ -48,13 +46,12 @@ namespace QMS.Controllers
             int total = 1000;
             int per = 100;
 
-            var tmpRows = db.TchrByTchrEvaluations.Where(x => x.Id.Equals(id)).ToList();
-            var tstd = tmpRows.Find(x => x.Id.Equals(id));
-            int sum = Convert.ToInt32(tstd.ans1) + Convert.ToInt32(tstd.ans2) + Convert.ToInt32(tstd.ans3) +
-                      Convert.ToInt32(tstd.ans4) + Convert.ToInt32(tstd.ans5);
+            var evaluation = db.TchrByTchrEvaluations.Where(x => x.Id.Equals(id)).ToList().Find(x => x.Id.Equals(id));
+            int sum = Convert.ToInt32(evaluation.ans1) + Convert.ToInt32(evaluation.ans2) + Convert.ToInt32(evaluation.ans3) +
+                      Convert.ToInt32(evaluation.ans4) + Convert.ToInt32(evaluation.ans5);
             double p = (double)sum / total;
             p = p * per;
-            tstd.results = Convert.ToInt32(p);
+            evaluation.results = Convert.ToInt32(p);
             db.SaveChanges();
         }
         

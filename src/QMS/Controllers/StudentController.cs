@@ -33,16 +33,13 @@ namespace QMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult EvaluationResult(TchrEvalByStd tstd)
         {
-            string x =Request["tchrList"];
-            string[] split_t = x.Split(',');
-            
-            tstd.Teacher_Id =Convert.ToInt32(split_t[0]);
-            tstd.Teacher_Name =Convert.ToString(split_t[1]);
+            string[] tchr = Request["tchrList"].Split(',');
+            tstd.Teacher_Id = Convert.ToInt32(tchr[0]);
+            tstd.Teacher_Name = tchr[1];
             tstd.Std_Id=Convert.ToInt32(Session["stdId"]);
             db.TchrEvalByStds.Add(tstd);
             db.SaveChanges();
-            int value = tstd.Id;
-            UpdateEvaluation(value);
+            UpdateEvaluation(tstd.Id);
             return  RedirectToAction("Index", "Student");
         }
         public void UpdateEvaluation(int id)
@@ -50,8 +47,7 @@ namespace QMS.Controllers
             int total = 1000;
             int per = 100;
 
-            var tmpRows = db.TchrEvalByStds.Where(x => x.Id.Equals(id)).ToList();
-            var tstd = tmpRows.Find(x => x.Id.Equals(id));
+            var tstd = db.TchrEvalByStds.Where(x => x.Id.Equals(id)).ToList().Find(x => x.Id.Equals(id));
             int sum = Convert.ToInt32(tstd.ans1) + Convert.ToInt32(tstd.ans2) + Convert.ToInt32(tstd.ans3) +
                       Convert.ToInt32(tstd.ans4) + Convert.ToInt32(tstd.ans5) + Convert.ToInt32(tstd.ans6) +
                       Convert.ToInt32(tstd.ans7) + Convert.ToInt32(tstd.ans8) + Convert.ToInt32(tstd.ans9) +

@@ -23,32 +23,29 @@ namespace QMS.Controllers
         {
            
             int id = Convert.ToInt32(Session["TchrId"]);
-            var a = db.Users.Where(x => x.Role.Equals("teacher")).ToList();
-            var b = a.Find(x => x.Id.Equals(id));
-            a.Remove(b);
+            var tchrs = db.Users.Where(x => x.Role.Equals("teacher")).ToList();
+            var me = tchrs.Find(x => x.Id.Equals(id));
+            tchrs.Remove(me);
 
-            ViewBag.tchrz = a;
+            ViewBag.tchrz = tchrs;
 
             return View(db.QFTeachers.ToList());
         }
 
         [HttpPost, ValidateAntiForgeryToken]
-        public ActionResult EvalutateTeacher(TchrByTchrEvaluation tstd)
+        public ActionResult EvalutateTeacher(TchrByTchrEvaluation evaluation)
         {
+            string[] tchr = Request["tchrList"].Split(',');
+            evaluation.TchrId_Evaluted = Convert.ToInt32(tchr[0]);
+            evaluation.TchrName_Evaluated = tchr[1];
 
-            var list = Request["tchrList"];
-            string[] words = list.Split(',');
-            tstd.TchrId_Evaluted = Convert.ToInt32(words[0]);
-            tstd.TchrName_Evaluated = Convert.ToString(words[1]);
+            evaluation.TchrId_EvaluatedBy = Convert.ToInt32(Session["TchrId"]);
+            evaluation.TchrName_EvaluatedBy = Convert.ToString(Session["username"]);
 
-            tstd.TchrId_EvaluatedBy = Convert.ToInt32(Session["TchrId"]);
-            tstd.TchrName_EvaluatedBy = Convert.ToString(Session["username"]);
-
-            db.TchrByTchrEvaluations.Add(tstd);
+            db.TchrByTchrEvaluations.Add(evaluation);
             db.SaveChanges();
-            int id = tstd.Id;
 
-            UpdateEvaluation(id);
+            UpdateEvaluation(evaluation.Id);
 
             return RedirectToAction("Index", "Teacher");
         }
@@ -59,15 +56,13 @@ namespace QMS.Controllers
         {
             double denominator = 1000;
             int convertTo = 100;
-            var cec = db.TchrByTchrEvaluations.Where(x => x.Id.Equals(id)).ToList();
-            var pp = cec.Find(x => x.Id.Equals(id));
+            var evaluation = db.TchrByTchrEvaluations.Where(x => x.Id.Equals(id)).ToList().Find(x => x.Id.Equals(id));
 
-            // GETING VALUES
-            int result = Convert.ToInt32(pp.ans1) + Convert.ToInt32(pp.ans2) + Convert.ToInt32(pp.ans3) + Convert.ToInt32(pp.ans4) + Convert.ToInt32(pp.ans5);
+            int result = Convert.ToInt32(evaluation.ans1) + Convert.ToInt32(evaluation.ans2) + Convert.ToInt32(evaluation.ans3) + Convert.ToInt32(evaluation.ans4) + Convert.ToInt32(evaluation.ans5);
             double percent = result / denominator;
             percent = percent * convertTo;
 
-            pp.results = Convert.ToInt32(percent);
+            evaluation.results = Convert.ToInt32(percent);
             db.SaveChanges();
         }
 
